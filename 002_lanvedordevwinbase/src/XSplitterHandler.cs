@@ -1,0 +1,36 @@
+using System.Windows.Forms;
+namespace lanvedor.dev.winbase
+{
+    internal class XSplitterHandler
+    {
+        private SplitContainer splitContainer1;
+        private int v;
+        public XSplitterHandler(SplitContainer splitContainer1, int v)
+        {
+            {
+                this.splitContainer1 = splitContainer1;
+                this.v = v;
+
+                var splitterDistance = v;
+                var splitterIsMoving = false;
+
+                splitContainer1.SplitterDistance = splitterDistance;
+
+                splitContainer1.Resize += (sender, e) => {
+                    splitContainer1.SplitterDistance = splitterDistance;
+                };
+
+                this.splitContainer1.SplitterMoving += (sender, e) => {
+                    splitterIsMoving = true;
+                };
+
+                this.splitContainer1.SplitterMoved += (sender, e) => {
+                    if (splitterIsMoving) {
+                        splitterDistance = splitContainer1.SplitterDistance;
+                        splitterIsMoving = false;
+                    }
+                };
+            }
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace lanvedor.dev.winbase
+{
+    public class _asm_loader
+    {
+    }
+}
