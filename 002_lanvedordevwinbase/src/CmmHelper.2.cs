@@ -107,7 +107,7 @@ namespace lanvedor.dev.winbase
 
         #region tools
 
-        public static T DublicateObject<T>(T obj1) where T : new()
+        public static T DublicateObject<T>(this T obj1) where T : new()
         {
             var str = JsonConvert.SerializeObject(obj1);
             var obj2 = JsonConvert.DeserializeObject<T>(str);

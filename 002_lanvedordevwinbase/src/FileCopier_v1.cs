@@ -70,7 +70,7 @@ namespace lanvedor.dev.winbase
                         continue;
                     }
 
-                    if (_exclFolders.Where(x => srcFileInfo.FullName.Contains(x, StringComparison.InvariantCultureIgnoreCase)).Any())
+                    if (_exclFolders.Where(x => srcFileInfo.FullName.IndexOf(x, StringComparison.InvariantCultureIgnoreCase) >= 0).Any())
                     {
                         continue;
                     }

@@ -69,7 +69,7 @@ public class FileCopier_v2:IFileCopier {
 
                     // Substring match on the full path, so any path containing node_modules
                     // anywhere, even in a file name, is skipped.
-                    var exclFolders = _exclFolders.Where(x => srcFileInfo.FullName.Contains(x,StringComparison.InvariantCultureIgnoreCase));
+                    var exclFolders = _exclFolders.Where(x => srcFileInfo.FullName.IndexOf(x,StringComparison.InvariantCultureIgnoreCase) >= 0);
                     if(exclFolders.Any()) continue;
 
                     if (!_inclExtentions.Contains(srcFileInfo.Extension)) continue;

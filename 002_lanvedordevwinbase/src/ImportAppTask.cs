@@ -1,5 +1,7 @@
 using lanvedor.dev.core.NewModels;
 using lanvedor.dev.core.XmlModels;
+using Table = lanvedor.dev.core.XmlModels.Table;
+using View = lanvedor.dev.core.XmlModels.View;
 using Galaxy.Core;
 using Galaxy.Orm;
 

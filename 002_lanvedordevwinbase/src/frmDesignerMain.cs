@@ -1,6 +1,9 @@
+using Galaxy.Core;
 using Galaxy.Orm;
 using lanvedor.dev.core;
 using lanvedor.dev.core.XmlModels;
+using Table = lanvedor.dev.core.XmlModels.Table;
+using View = lanvedor.dev.core.XmlModels.View;
 using lanvedor.dev.winbase.CodeGenerator;
 using lanvedor.dev.winbase.DeployDb1;
 

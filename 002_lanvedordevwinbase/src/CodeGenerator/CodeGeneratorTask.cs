@@ -1,6 +1,8 @@
 using lanvedor.dev.core.XmlModels;
 using Galaxy.Core;
 using Galaxy.Orm;
+using Table = lanvedor.dev.core.XmlModels.Table;
+using View = lanvedor.dev.core.XmlModels.View;
 
 namespace lanvedor.dev.winbase.CodeGenerator;
 

@@ -1,18 +1,13 @@
 using Galaxy.Core;
-using Galaxy.DbUp3x_1;
 using Galaxy.Orm;
-using Galaxy.Win11.Deploy.Core;
-using Galaxy.XmlBase;
 using lanvedor.dev.core;
-using lanvedor.dev.core.SqlDeployFuncs;
 using lanvedor.dev.core.XmlModels;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Text;
-using sys_lib.Models;
-using SettingsData;
+using lanvedor.dev.winbase.Models_V1;
 using System.Threading;
 
 namespace lanvedor.dev.winbase.DeployDb2

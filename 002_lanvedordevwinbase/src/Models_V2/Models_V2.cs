@@ -172,4 +172,51 @@ namespace lanvedor.dev.winbase.Models_V2
 		[FieldAttrib(Format = "HH:NN")]
 		public TextField WT_ST;
 	}
+
+	[RecordAttrib(TableName = "~~maindb~~..LANVEDOR_LIST_ITEM")]
+	public class LANVEDOR_LIST_ITEM : RecordBase
+	{
+		[FieldAttrib(IsKey = true, KeyOrder = 1, AutoNumber = true)]
+		public TextField PK_ID;
+
+		public TextField CODE;
+
+		public TextField MDLID;
+
+		public TextField NAME;
+
+		public NumField ORD;
+
+		[FieldAttrib(Unicode = true)]
+		public TextField TEXT;
+	}
+
+	[RecordAttrib(TableName = "~~maindb~~..LANVEDOR_PERM")]
+	public class LANVEDOR_PERM : RecordBase
+	{
+		[FieldAttrib(IsKey = true, KeyOrder = 1, AutoNumber = true)]
+		public TextField PK_ID;
+
+		public TextField MDLID;
+
+		public TextField PERM_ID;
+
+		public TextField STATUS;
+	}
+
+	[RecordAttrib(TableName = "~~maindb~~..LANVEDOR_PARAM")]
+	public class LANVEDOR_PARAM : RecordBase
+	{
+		[FieldAttrib(IsKey = true, KeyOrder = 1, AutoNumber = true)]
+		public TextField PK_ID;
+
+		public TextField MDLID;
+
+		public TextField NAME;
+
+		public TextField STATUS;
+
+		[FieldAttrib(Unicode = true)]
+		public TextField VALUE;
+	}
 }

@@ -1,0 +1,6 @@
+namespace lanvedor.dev.core
+{
+    public class _asm_loader
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using lanvedor.dev.core;
+
+namespace lanvedor.dev.winbase
+{
+    public class IfrmCtrlContainer : UserControl
+    {
+        public IXContainer _container;
+    }
+}

@@ -1,0 +1,3 @@
+// PLACEHOLDER (issue 7 helper replaces)
+namespace DevTools;
+public class frmDevToolsMainForm : Form { }
