@@ -74,6 +74,7 @@ namespace Galaxy.Core
 
         public static AppSettingsData GetAppSettingsData(string path)
         {
+            if (!File.Exists(path)) return new AppSettingsData();
             var doc = XDocument.Load(path);
             var el = doc.Descendants().FirstOrDefault(x => x.Name.LocalName.EQ("lanvedor_connstr"));
             return new AppSettingsData { lanvedor_connstr = el?.Value };

@@ -3,19 +3,14 @@ using lanvedor.dev.core.XmlModels;
 using View = lanvedor.dev.core.XmlModels.View;
 namespace lanvedor.dev.winbase
 {
-    public class DesDbTable_Read : UserControl { public DesDbTable_Read(Table t) { } }
     public class DesDbView_Read : UserControl { public DesDbView_Read(View t) { } }
     public class DesList_Read : UserControl { public DesList_Read(ListHead t) { } }
     public class DesPerm_Read : UserControl { public DesPerm_Read(Perm t) { } }
     public class DesParam_Read : UserControl { public DesParam_Read(Param t) { } }
     public class DesDb_Read : UserControl { public DesDb_Read(Database t) { } }
-    public class DesDbTable_Edit : IfrmCtrlContainer { public DesDbTable_Edit(Table t, App a) { } }
     public class DesDbView_Edit : IfrmCtrlContainer { public DesDbView_Edit(View t, App a) { } }
-    public class DesDbCmmField_Edit : IfrmCtrlContainer { public DesDbCmmField_Edit(Field f, Table t, Action a) { } public DesDbCmmField_Edit(Field f, View t, Action a) { } }
     public class DesList_Edit : IfrmCtrlContainer { public DesList_Edit(ListHead t, App a) { } }
     public class DesPerm_Edit : IfrmCtrlContainer { public DesPerm_Edit(Perm t, App a) { } }
     public class DesParam_Edit : IfrmCtrlContainer { public DesParam_Edit(Param t, App a) { } }
     public class DesDb_Edit : IfrmCtrlContainer { public DesDb_Edit(Database t, Data a) { } }
-    public class DesDbTable_Move : IfrmCtrlContainer { public DesDbTable_Move(Table t) { } }
-    public class XTableIndexColGridControl : UserControl { }
 }
