@@ -42,5 +42,10 @@ namespace lanvedor.dev.winbase
             this.DialogResult = DialogResult.OK;
             this.Close();
         }
+
+        private void btn_close_Click(object sender, EventArgs e)
+        {
+            this.Close();
+        }
     }
 }

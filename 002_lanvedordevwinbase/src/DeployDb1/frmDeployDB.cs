@@ -124,22 +124,20 @@ namespace lanvedor.dev.winbase.DeployDb1
                     // no source and does nothing.
                     ctsOper = new CancellationTokenSource();
 
-                    var deployTask = new DeployDbTask(ctsOper.Token);
-
 
                     if(fld_deploy_sys.Checked)
                     {
                         logger.Info("Deploying SYS modules...");
                         // SYS modules always run before APP modules when both boxes are checked;
                         // both passes share one token, so a cancel during SYS also skips APP.
-                        deployTask.ProcessAll(logger, xmlHandlerSys.Root, dbConn, fld_drop_columns.Checked, mainDb);
+                        RunDeploy(ctsOper.Token, logger, xmlHandlerSys.Root, dbConn, fld_drop_columns.Checked, mainDb);
                     }
 
 
                     if (fld_deploy_apps.Checked)
                     {
                         logger.Info("Deploying APP modules...");
-                        deployTask.ProcessAll(logger, xmlHandlerApp.Root,dbConn,  fld_drop_columns.Checked, mainDb);
+                        RunDeploy(ctsOper.Token, logger, xmlHandlerApp.Root,dbConn,  fld_drop_columns.Checked, mainDb);
                     }
 
                     logger.Info("job finished...");
@@ -174,6 +172,10 @@ namespace lanvedor.dev.winbase.DeployDb1
             btn_stop.Enabled = false;
         }
 
+        protected virtual void RunDeploy(CancellationToken token, IXLogger2 logger, Root root, SettingsData.DbConn dbConn, bool dropColumns, Database mainDb)
+        {
+            new DeployDbTask(token).ProcessAll(logger, root, dbConn, dropColumns, mainDb);
+        }
 
         #endregion
 
