@@ -43,6 +43,7 @@ namespace lanvedor.dev.winbase
         void _init()
         {
             this.fld_name.Text = index.Name;
+            this.xTableIndexColGridControl1.SetColumns(index.Columns);
         }
         void btn_close_Click(object sender, EventArgs e)
         {
@@ -58,7 +59,7 @@ namespace lanvedor.dev.winbase
             // in place.
             if (((IDesObj)index).IsNewDoc)
             {
-                ((IDesObj)index).IsNewDoc = true;
+                ((IDesObj)index).IsNewDoc = false;
                 table.Indexes.Add(index);
             }
 
@@ -183,6 +184,7 @@ namespace lanvedor.dev.winbase
             btn_cols_addnew.TabIndex = 15;
             btn_cols_addnew.Text = "AddNew";
             btn_cols_addnew.UseVisualStyleBackColor = true;
+            btn_cols_addnew.Click += xTableIndexColGridControl1.btn_addnew_Click;
             // 
             // btn_cols_delete
             // 
@@ -193,6 +195,7 @@ namespace lanvedor.dev.winbase
             btn_cols_delete.TabIndex = 16;
             btn_cols_delete.Text = "Delete";
             btn_cols_delete.UseVisualStyleBackColor = true;
+            btn_cols_delete.Click += xTableIndexColGridControl1.btn_delete_Click;
             // 
             // btn_cols_refresh
             // 
@@ -203,6 +206,7 @@ namespace lanvedor.dev.winbase
             btn_cols_refresh.TabIndex = 17;
             btn_cols_refresh.Text = "Refresh";
             btn_cols_refresh.UseVisualStyleBackColor = true;
+            btn_cols_refresh.Click += xTableIndexColGridControl1.btn_refresh_Click;
             // 
             // tabControl1
             // 

@@ -46,7 +46,6 @@ namespace lanvedor.dev.winbase
     public List<lanvedor.dev.core.XmlModels.Table> GetModels(string appName)
     {
       var _models = new List<lanvedor.dev.core.XmlModels.Table>();
-      // Apps are matched here by AppId, but FindTableField matches by Name.
       foreach (var apps in Root.Data.Apps.Where(x => x.AppId == appName).ToList()) {
         foreach (var tables in apps.Tables) {
           _models.Add(tables);
@@ -158,7 +157,7 @@ namespace lanvedor.dev.winbase
     {
       // Returns the first field whose name matches, or null when the app, table or field is not
       // there.
-      foreach (var xapp in Root.Data.Apps.Where(x => x.Name == appid).ToList()) {
+      foreach (var xapp in Root.Data.Apps.Where(x => x.AppId == appid).ToList()) {
         foreach (var xtbl in xapp.Tables.Where(x => x.Name == tablename).ToList()) {
           foreach (var xfld in xtbl.Fields) {
             if (xfld.Name == fldname) {
