@@ -179,6 +179,8 @@ namespace lanvedor.dev.winbase.Models_V2
 		[FieldAttrib(IsKey = true, KeyOrder = 1, AutoNumber = true)]
 		public TextField PK_ID;
 
+		public TextField APPID;
+
 		public TextField CODE;
 
 		public TextField MDLID;
@@ -197,6 +199,8 @@ namespace lanvedor.dev.winbase.Models_V2
 		[FieldAttrib(IsKey = true, KeyOrder = 1, AutoNumber = true)]
 		public TextField PK_ID;
 
+		public TextField APPID;
+
 		public TextField MDLID;
 
 		public TextField PERM_ID;
@@ -209,6 +213,8 @@ namespace lanvedor.dev.winbase.Models_V2
 	{
 		[FieldAttrib(IsKey = true, KeyOrder = 1, AutoNumber = true)]
 		public TextField PK_ID;
+
+		public TextField APPID;
 
 		public TextField MDLID;
 
