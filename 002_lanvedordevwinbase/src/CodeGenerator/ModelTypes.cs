@@ -1,0 +1,3 @@
+namespace lanvedor.dev.winbase.CodeGenerator;
+
+public enum ModelTypes { T, V, M }

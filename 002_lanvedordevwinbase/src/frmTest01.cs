@@ -1,0 +1,6 @@
+namespace lanvedor.dev.winbase
+{
+    public class frmTest01 : Form
+    {
+    }
+}
