@@ -84,7 +84,7 @@ namespace lanvedor.dev.winbase
                     // "C:\w\src" and file "C:\w\src\a0\css\x.css", this yields "a0\css\x.css", and
                     // the next step turns that into "css\x.css".
                     var from_fileName = srcFileInfo.FullName.Substring(_srcFolder.Length + 1, srcFileInfo.FullName.Length - _srcFolder.Length - 1);
-                    if (from_fileName.StartsWith("a0\\"))
+                    if (from_fileName.StartsWith("a0" + Path.DirectorySeparatorChar))
                         from_fileName = from_fileName.Substring(3);
                     var trgFile = Path.Combine(_trgFolder, from_fileName);
                     var trgFileInfo = new FileInfo(trgFile);

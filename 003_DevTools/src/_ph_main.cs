@@ -1,3 +1,0 @@
-// PLACEHOLDER (issue 7 helper replaces)
-namespace DevTools;
-public class frmDevToolsMainForm : Form { }
