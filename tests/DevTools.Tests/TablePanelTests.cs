@@ -24,8 +24,8 @@ public class TablePanelTests : IDisposable
         var root = new Root();
         root.Data.Databases.Add(new Database { DbName = "SHOPDB", IsMainDb = true });
         root.Data.Apps.AddRange(new[] { shop, crm });
-        Directory.CreateDirectory(dir);
-        File.WriteAllText(Path.Combine(dir, "apps\\cmm.data\\design_data.xml"), CmmHelper.SerializeXmlLocal(root));
+        Directory.CreateDirectory(Path.Combine(dir, "apps", "cmm.data"));
+        File.WriteAllText(Path.Combine(dir, "apps", "cmm.data", "design_data.xml"), CmmHelper.SerializeXmlLocal(root));
         CmmHelper.XmlData = new XmlDataHandler(new SettingsData.Product { SourceFolder = dir }, false);
         CmmHelper.XmlData.Root = root;
     }
