@@ -113,7 +113,8 @@ namespace lanvedor.dev.winbase
             // 
             // fld_console
             // 
-            fld_console.BackColor = Color.White;
+            fld_console.BackColor = Color.Black;
+            fld_console.ForeColor = Color.White;
             fld_console.Dock = DockStyle.Fill;
             fld_console.Font = new Font("Consolas", 9.75F, FontStyle.Regular, GraphicsUnit.Point);
             fld_console.Name = "fld_console";
