@@ -15,7 +15,7 @@ public class ProcessTests
         copier.Start(log, src, trg);
         try
         {
-            DevBuildFuncs.RunExternalProcess_Async(log, "sh", "-c \"echo starting; sleep 2; echo Now listening on: http://localhost:5000\"", src, copier);
+            DevBuildFuncs.RunExternalProcess_Async(log, "sh", "-c \"echo starting; sleep 4; echo Now listening on: http://localhost:5000\"", src, copier);
             Assert.True(CopierLog.WaitFor(() => log.Lines.Contains("starting")));
             Assert.False(copier.IsWebStarted);
             Assert.True(CopierLog.WaitFor(() => File.Exists(Path.Combine(trg, "index.html"))));
