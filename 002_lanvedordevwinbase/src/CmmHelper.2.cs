@@ -103,6 +103,20 @@ namespace lanvedor.dev.winbase
             form.ShowDialog();
         }
 
+        public static MyGrid<Field> NewFieldGrid(Panel panel, DataGridView gridView)
+        {
+            var grid = new MyGrid<Field>(panel, gridView);
+            grid.AddColummn(x => x.Name, "Name", 180);
+            grid.AddColummn(x => x.Type, "Type", 50);
+            grid.AddColummn(x => x.KeyOrder, "KeyOrder", 70);
+            grid.AddColummn(x => x.DbType, "DbType", 120);
+            grid.AddColummn(x => x.DbLen, "DbLen", 60);
+            grid.AddColummn(x => x.Descr, "Descr", 300);
+            grid.AddSearchColumn(x => x.Name);
+            grid.AddSearchColumn(x => x.Descr);
+            return grid;
+        }
+
         #endregion
 
         #region tools

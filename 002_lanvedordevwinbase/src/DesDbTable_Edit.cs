@@ -53,15 +53,7 @@ namespace lanvedor.dev.winbase
             this.app = app;
             CmmHelper.SetSelection(this.fld_dbname, () => { return CmmHelper.XmlData.Root.Data.Databases.Select(x => x.DbName).ToList(); }, null, false);
 
-            grid_fields = new MyGrid<Field>(panel2, dataGridView1);
-            grid_fields.AddColummn(x => x.Name, "Name", 180);
-            grid_fields.AddColummn(x => x.Type, "Type", 50);
-            grid_fields.AddColummn(x => x.KeyOrder, "KeyOrder", 70);
-            grid_fields.AddColummn(x => x.DbType, "DbType", 120);
-            grid_fields.AddColummn(x => x.DbLen, "DbLen", 60);
-            grid_fields.AddColummn(x => x.Descr, "Descr", 300);
-            grid_fields.AddSearchColumn(x => x.Name);
-            grid_fields.AddSearchColumn(x => x.Descr);
+            grid_fields = CmmHelper.NewFieldGrid(panel2, dataGridView1);
             grid_fields.OnDoubleClick = _edit_field;
 
             grid_indexes = new MyGrid<Index>(panel3, dataGridView2);

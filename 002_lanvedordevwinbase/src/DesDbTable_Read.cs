@@ -33,15 +33,7 @@ namespace lanvedor.dev.winbase
         {
             InitializeComponent();
             this.table = table;
-            grid_fields = new MyGrid<Field>(panel2, dataGridView1);
-            grid_fields.AddColummn(x => x.Name, "Name", 180);
-            grid_fields.AddColummn(x => x.Type, "Type", 50);
-            grid_fields.AddColummn(x => x.KeyOrder, "KeyOrder", 70);
-            grid_fields.AddColummn(x => x.DbType, "DbType", 120);
-            grid_fields.AddColummn(x => x.DbLen, "DbLen", 60);
-            grid_fields.AddColummn(x => x.Descr, "Descr", 300);
-            grid_fields.AddSearchColumn(x => x.Name);
-            grid_fields.AddSearchColumn(x => x.Descr);
+            grid_fields = CmmHelper.NewFieldGrid(panel2, dataGridView1);
             _init();
         }
         void _init()

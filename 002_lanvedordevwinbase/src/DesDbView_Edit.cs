@@ -52,15 +52,7 @@ namespace lanvedor.dev.winbase
 
             CmmHelper.SetSelection(this.fld_dbname, () => { return CmmHelper.XmlData.Root.Data.Databases.Select(x => x.DbName).ToList(); }, null, false);
 
-            grid_fields = new MyGrid<Field>(panel_fields, new DataGridView());
-            grid_fields.AddColummn(x => x.Name, "Name", 150);
-            grid_fields.AddColummn(x => x.Type, "Type", 60);
-            grid_fields.AddColummn(x => x.KeyOrder, "KeyOrder", 70);
-            grid_fields.AddColummn(x => x.DbType, "DbType", 100);
-            grid_fields.AddColummn(x => x.DbLen, "DbLen", 60);
-            grid_fields.AddColummn(x => x.Descr, "Descr", 250);
-            grid_fields.AddSearchColumn(x => x.Name);
-            grid_fields.AddSearchColumn(x => x.Descr);
+            grid_fields = CmmHelper.NewFieldGrid(panel_fields, new DataGridView());
             grid_fields.OnDoubleClick = _edit_field;
             _refresh_fields();
         }

@@ -41,15 +41,7 @@ namespace lanvedor.dev.winbase
             this.fld_dbname.Text = view.DbName;
             this.fld_query.Lines = view.Query.ToArray();
 
-            grid_fields = new MyGrid<Field>(panel_fields, new DataGridView());
-            grid_fields.AddColummn(x => x.Name, "Name", 150);
-            grid_fields.AddColummn(x => x.Type, "Type", 60);
-            grid_fields.AddColummn(x => x.KeyOrder, "KeyOrder", 70);
-            grid_fields.AddColummn(x => x.DbType, "DbType", 100);
-            grid_fields.AddColummn(x => x.DbLen, "DbLen", 60);
-            grid_fields.AddColummn(x => x.Descr, "Descr", 250);
-            grid_fields.AddSearchColumn(x => x.Name);
-            grid_fields.AddSearchColumn(x => x.Descr);
+            grid_fields = CmmHelper.NewFieldGrid(panel_fields, new DataGridView());
             grid_fields.SetDataSource(view.Fields);
         }
         void btn_close_Click(object sender, EventArgs e)
