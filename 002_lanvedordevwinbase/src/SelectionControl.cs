@@ -24,7 +24,7 @@ namespace lanvedor.dev.winbase
 
         private void btn_ok_Click(object sender, EventArgs e)
         {
-            if (fld_value.Text == "") return;
+            if (fld_value.Text == "" && fld_values.SelectedIndex < 0) return;
             Retval = fld_value.Text;
             DialogResult = DialogResult.OK;
         }

@@ -166,6 +166,30 @@ public class TablePanelTests : IDisposable
     }
 
     [Fact]
+    public void FieldEdit_BlankLineOfLookupPicker_ClearsTheLookup()
+    {
+        var field = orders.Fields[0];
+        field.TxtApp = "SHOP";
+        var panel = new DesDbCmmField_Edit(field, orders, null);
+        Host(panel);
+        var txtApp = Get<TextBox>(panel, "fld_txt_app");
+        var nothingPicked = DialogResult.OK;
+        Modal<SelectionControl>(() => typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
+            .Invoke(txtApp, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) }), f =>
+        {
+            Press(f, "btn_ok");
+            nothingPicked = f.DialogResult;
+            Get<ListBox>(f, "fld_values").SelectedIndex = 0;
+            Press(f, "btn_ok");
+            if (f.DialogResult == DialogResult.None) f.Close();
+        });
+        Assert.Equal(DialogResult.None, nothingPicked);
+        Assert.Equal("", txtApp.Text);
+        Press(panel, "btn_ok");
+        Assert.Equal("", field.TxtApp);
+    }
+
+    [Fact]
     public void FieldEdit_EmptyName_Alerts_AndNeitherAddsNorCallsAction()
     {
         var field = new Field { IsNewDoc = true };
