@@ -21,84 +21,84 @@ namespace lanvedor.dev.winbase
         public static void Open_EditIndex_T(Index index, Table item, Action action)
         {
             var ctrl = new DesDbTableIndex_Edit(index, item, action);
-            var form = new frmCtrlContainer(ctrl, "Edit Index");
+            using var form = new frmCtrlContainer(ctrl, "Edit Index");
 
             form.ShowDialog();
         }
         public static void Open_EditField_T(Field field, Table item = null, Action action = null)
         {
             var ctrl = new DesDbCmmField_Edit(field, item, action);
-            var form = new frmCtrlContainer(ctrl, "Edit Field");
+            using var form = new frmCtrlContainer(ctrl, "Edit Field");
 
             form.ShowDialog();
         }
         public static void Open_EditField_V(Field field, View item = null, Action action = null)
         {
             var ctrl = new DesDbCmmField_Edit(field, item, action);
-            var form = new frmCtrlContainer(ctrl, "Edit Field");
+            using var form = new frmCtrlContainer(ctrl, "Edit Field");
 
             form.ShowDialog();
         }
         public static void Open_Table_EditForm(Table item, App app = null)
         {
             var ctrl = new DesDbTable_Edit(item, app);
-            var form = new frmCtrlContainer(ctrl, "Edit Model");
+            using var form = new frmCtrlContainer(ctrl, "Edit Model");
 
             form.ShowDialog();
         }
         public static void Open_View_EditForm(View item, App app = null)
         {
             var ctrl = new DesDbView_Edit(item, app);
-            var form = new frmCtrlContainer(ctrl, "Edit View");
+            using var form = new frmCtrlContainer(ctrl, "Edit View");
 
             form.ShowDialog();
         }
         public static void Open_Table_MoveForm(Table item)
         {
             var ctrl = new DesDbTable_Move(item);
-            var form = new frmCtrlContainer(ctrl, "Move Table");
+            using var form = new frmCtrlContainer(ctrl, "Move Table");
 
             form.ShowDialog();
         }
         public static void Open_Table_CopyForm(Table item)
         {
             var ctrl = new DesDbTable_Copy(item);
-            var form = new frmCtrlContainer(ctrl, "Copy Table");
+            using var form = new frmCtrlContainer(ctrl, "Copy Table");
 
             form.ShowDialog();
         }
         public static void Open_List_EditForm(ListHead item, App app = null)
         {
             var ctrl = new DesList_Edit(item, app);
-            var form = new frmCtrlContainer(ctrl, "Edit List");
+            using var form = new frmCtrlContainer(ctrl, "Edit List");
 
             form.ShowDialog();
         }
         public static void Open_Perm_EditForm(Perm item, App app = null)
         {
             var ctrl = new DesPerm_Edit(item, app);
-            var form = new frmCtrlContainer(ctrl, "Edit Perm");
+            using var form = new frmCtrlContainer(ctrl, "Edit Perm");
 
             form.ShowDialog();
         }
         public static void Open_Counter_EditForm(Counter item, App app = null)
         {
             var ctrl = new DesCounter_Edit(item, app);
-            var form = new frmCtrlContainer(ctrl, "Edit Counter");
+            using var form = new frmCtrlContainer(ctrl, "Edit Counter");
 
             form.ShowDialog();
         }
         public static void Open_Param_EditForm(Param item, App app = null)
         {
             var ctrl = new DesParam_Edit(item, app);
-            var form = new frmCtrlContainer(ctrl, "Edit Param");
+            using var form = new frmCtrlContainer(ctrl, "Edit Param");
 
             form.ShowDialog();
         }
         public static void Open_Database_EditForm(Database item, Data parent = null)
         {
             var ctrl = new DesDb_Edit(item, parent);
-            var form = new frmCtrlContainer(ctrl, "Edit Database");
+            using var form = new frmCtrlContainer(ctrl, "Edit Database");
 
             form.ShowDialog();
         }

@@ -195,7 +195,7 @@ namespace lanvedor.dev.winbase
         }
         public static OpenSelection_Result OpenSelection(List<string> values, bool allowNewVal = false)
         {
-            var form = new SelectionControl(values, allowNewVal);
+            using var form = new SelectionControl(values, allowNewVal);
             form.StartPosition = FormStartPosition.CenterParent;
             if (form.ShowDialog() == DialogResult.OK)
             {
@@ -228,7 +228,7 @@ namespace lanvedor.dev.winbase
 
         public static string Prompt(string text, string caption)
         {
-            Form prompt = new Form()
+            using Form prompt = new Form()
             {
                 Width = 500,
                 Height = 150,

@@ -24,9 +24,11 @@ namespace lanvedor.dev.winbase
         }
 
         private bool _stop_request;
+        private int _run;
         public void Start(IXLogger2 logger, string srcFolder, string trgFolder)
         {
             _stop_request = false;
+            var run = ++_run;
             IsWebStarted = false;
             _logger = logger;
             _srcFolder = srcFolder;
@@ -39,7 +41,7 @@ namespace lanvedor.dev.winbase
                 _logger.Info("Target Folder : " + _trgFolder);
                 while (true)
                 {
-                    if (_stop_request)
+                    if (_stop_request || run != _run)
                     {
                         _logger.Info("FileCopier stopped!");
                         break;

@@ -17,6 +17,7 @@ public class FileCopier_v2:IFileCopier {
     private string _srcFolder;
     private string _trgFolder;
     private bool _stop_request;
+    private int _run;
     public bool IsWebStarted;
     public void SetWebStarted(bool value) {
         _logger.Info("WEB STARTED set true!");
@@ -24,6 +25,7 @@ public class FileCopier_v2:IFileCopier {
     }
     public void Start(IXLogger2 logger,  string srcFolder, string trgFolder) {
         _stop_request = false;
+        var run = ++_run;
         IsWebStarted = false;
 
         _logger = logger;
@@ -36,7 +38,7 @@ public class FileCopier_v2:IFileCopier {
             _logger.Info("Target Folder : " + _trgFolder);
 
             while (true) {
-                if (_stop_request) {
+                if (_stop_request || run != _run) {
                     _logger.Info("FileCopier stopped!");
                         
                     return;

@@ -77,6 +77,7 @@ namespace lanvedor.dev.winbase
                         string arrItemName = "";
 
                         var firstItem = _get_first_item(list);
+                        if (firstItem is null) continue;
                         if (firstItem.GetType() == typeof(string))
                         {
                             arrName = propInfo.Name;
@@ -138,7 +139,7 @@ namespace lanvedor.dev.winbase
 
         private object _get_first_item(System.Collections.IList list)
         {
-            foreach (var item in list) return item;
+            foreach (var item in list) if (item != null) return item;
             return null;
         }
 
@@ -147,7 +148,8 @@ namespace lanvedor.dev.winbase
             Type valueType = obj.GetType();
             if (valueType == typeof(string)) return true;
             else if (valueType == typeof(decimal) || valueType == typeof(decimal?) ||
-                valueType == typeof(int) || valueType == typeof(int?)) return true;
+                valueType == typeof(int) || valueType == typeof(int?) || valueType == typeof(long)) return true;
+            else if (valueType == typeof(double) || valueType == typeof(float) || valueType.IsEnum) return true;
             else if (valueType == typeof(bool) || valueType == typeof(bool?)) return true;
             else if (valueType == typeof(DateTime) || valueType == typeof(DateTime?)) return true;
             else return false;
@@ -163,7 +165,7 @@ namespace lanvedor.dev.winbase
                 return Convert.ToString(value);
             }
             else if (valueType == typeof(decimal) || valueType == typeof(decimal?) ||
-                valueType == typeof(int) || valueType == typeof(int?))
+                valueType == typeof(int) || valueType == typeof(int?) || valueType == typeof(long))
             {
                 var vn = Convert.ToDecimal(value);
                 if (vn == 0.0m) return "";
@@ -171,6 +173,12 @@ namespace lanvedor.dev.winbase
                 var result = vn.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 return result;
             }
+            else if (valueType == typeof(double) || valueType == typeof(float))
+            {
+                var vn = Convert.ToDouble(value);
+                return vn == 0.0 ? "" : XmlConvert.ToString(vn);
+            }
+            else if (valueType.IsEnum) return value.ToString();
             else if (valueType == typeof(bool) || valueType == typeof(bool?))
             {
                 var vn = Convert.ToBoolean(value);
@@ -182,7 +190,7 @@ namespace lanvedor.dev.winbase
                 var vn = Convert.ToDateTime(value);
                 if (vn == CoreFuncs.DefDate) return "";
 
-                var result = vn.ToString("yyyy-MM-ddTHH:mm:ss.fff");
+                var result = vn.ToString("yyyy-MM-ddTHH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture);
                 return result;
             }
             else throw new ArgumentException($"Type is not known-{value.GetType()}");

@@ -12,7 +12,7 @@ public class MyGrid<T> {
     public List<MyGridColumn> Columns { get; private set; } = new();
     public Action<T> OnDoubleClick = default!;
     public Action<T> OnRowChanged = default!;
-    public List<T> Items { get; set; } = default!;
+    public List<T> Items { get; set; } = new();
     BindingSource _bs = new BindingSource();
     bool _EnableEvents = false;
     public MyGrid(Panel panel, DataGridView gridView) {
@@ -125,7 +125,7 @@ public class MyGrid<T> {
         _EnableEvents = true;
     }
     public void Navigate(T item) {
-        OnRowChanged(item);
+        if (OnRowChanged != null) OnRowChanged(item);
     }
 
     public void AddColummn(Expression<Func<T, object>> fldExp, string? title = null, int width = 0) {
@@ -144,8 +144,8 @@ public class MyGrid<T> {
     public void ProcessColumns() {
         //setting automatically
         foreach (DataGridViewColumn gcol in GridView.Columns) {
-            // The bound property is taken from the column name with its prefix removed.
-            gcol.DataPropertyName = _get_fldname(gcol.Name);
+            // A column without a bound property takes it from its name with the prefix removed.
+            if (gcol.DataPropertyName.IsInitial()) gcol.DataPropertyName = _get_fldname(gcol.Name);
             gcol.Visible = true;
             gcol.ReadOnly = true;
         }

@@ -211,6 +211,7 @@ namespace lanvedor.dev.winbase
         e.Graphics.DrawString(combobox.Items[itemIndex].ToString(), e.Font, foreBrush, e.Bounds, StringFormat.GenericDefault);
       }
       e.DrawFocusRectangle();
+      if ((e.State & DrawItemState.Selected) == 0) foreBrush.Dispose();
     }
 
     #endregion
@@ -228,17 +229,18 @@ namespace lanvedor.dev.winbase
         return;
       }
 
-      var searcher = new ManagementObjectSearcher("Select * From Win32_Process Where ParentProcessID=" + pid);
-      var moc = searcher.Get();
-      foreach (ManagementBaseObject mo in moc) {
-        KillProcessAndChildren(Convert.ToInt32(mo["ProcessID"]));
+      using (var searcher = new ManagementObjectSearcher("Select * From Win32_Process Where ParentProcessID=" + pid))
+      using (var moc = searcher.Get()) {
+        foreach (ManagementBaseObject mo in moc) {
+          KillProcessAndChildren(Convert.ToInt32(mo["ProcessID"]));
+        }
       }
 
       try {
         var proc = Process.GetProcessById(pid);
         proc.Kill();
-      } catch (ArgumentException) {
-        // Process already exited.
+      } catch (Exception e) when (e is ArgumentException || e is InvalidOperationException) {
+        // Process already exited, or exited once its children were killed.
       }
     }
 

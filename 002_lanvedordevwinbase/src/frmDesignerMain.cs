@@ -577,6 +577,7 @@ namespace lanvedor.dev.winbase
             {
                 string err = CoreFuncs.GetErrorText(ex);
                 CmmHelper.Alert(err);
+                return true;
             }
 
             return false;

@@ -23,7 +23,7 @@ public class CodeGeneratorTests
         shop.Tables.Add(new Table { Name = "SKIPPED", CgExclude = true, Fields = { new Field { Name = "X" } } });
         shop.Tables.Add(new Table { Name = "NOTE", DbName = "SHOPDB", Fields = { new Field { Name = "NOTE", Type = "B" } } });
         shop.Views.Add(new View { Name = "V_ITEM", DbName = "SHOPDB", Fields = { new Field { Name = "ID", Type = "N" } } });
-        shop.Lists.Add(new ListHead { Name = "STATUS", Type = "CO", Items = { new ListItem { Code = "B", Ord = 2, Text = "Blocked" }, new ListItem { Code = "A", Ord = 1, Text = "Active" } } });
+        shop.Lists.Add(new ListHead { Name = "STATUS", Type = "CO", Items = { new ListItem { Code = "B", Ord = 2, Text = "Blocked" }, new ListItem { Code = "A", Ord = 1, Text = "Active \"now\"\r\nonly" } } });
         shop.Perms.Add(new Perm { Name = "ADMIN" });
         shop.Counters.Add(new Counter { Name = "INV", FullLen = 10, NmrtType = "1" });
         shop.Counters.Add(new Counter { Name = "NUM", NmrtType = "2" });
@@ -91,14 +91,14 @@ public class CodeGeneratorTests
         AssertBlock(trimmed,
             "public static class STATUS",
             "{",
-            "///<summary>A-Active</summary>",
+            "///<summary>A-Active \"now\"  only</summary>",
             "public const string _A = \"A\";",
             "///<summary>B-Blocked</summary>",
             "public const string _B = \"B\";",
             "public static CodeTextPack Items()",
             "{",
             "var list = new CodeTextPack(true);",
-            "list.AddItem(\"A\", \"Active\");");
+            "list.AddItem(\"A\", \"Active \\\"now\\\"\\r\\nonly\");");
         Assert.Contains("public static string RoleId = \"ADMIN\";", trimmed);
         Assert.Contains("return lanvedor.GetDocNo(lanvedor.AppCode, \"INV\", 7);", trimmed);
         Assert.Contains("return lanvedor.GetNewNumber(lanvedor.AppCode, \"NUM\");", trimmed);

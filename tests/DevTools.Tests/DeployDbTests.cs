@@ -129,10 +129,15 @@ public class DeployDbTests
     public void ProcessAll_CreatesDatabasesTablesKeysViews_AndTransfersApp(int task)
     {
         using var _ = new SqlFolder();
-        Design.Deploy(task, Design.Make(1));
+        var root = Design.Make(1);
+        root.Data.Apps[1].Tables.Add(new Table { Name = "ORDER_LOG", DbName = "appdb", Fields = { Design.F("MSG", "NVARCHAR", 200) } });
+        root.Data.Apps[1].Views.Add(new View { Name = "V_MAIN", DbName = "~~maindb~~", Query = { "SELECT 1 AS ONE" } });
+        Design.Deploy(task, root);
 
         Assert.Equal("order_no NVARCHAR(20), line_id INT, amount DECIMAL(18,2), created DATETIME2(7), note NVARCHAR(100)", Design.Columns("appdb", "orders"));
         Assert.Equal("order_no,line_id", Design.Keys("appdb", "orders"));
+        Assert.Equal("msg NVARCHAR(200)/", Design.Columns("appdb", "order_log") + "/" + Design.Keys("appdb", "order_log"));
+        Assert.Equal($"CREATE VIEW v_main{NL}AS{NL}SELECT 1 AS ONE{NL}", Design.ViewText("maindb", "v_main"));
         Assert.Equal("pk_id", Design.Keys("maindb", "lanvedor_list_item"));
         Assert.Equal($"CREATE VIEW v_orders{NL}AS{NL}SELECT ORDER_NO, AMOUNT{NL}FROM ORDERS{NL}", Design.ViewText("appdb", "v_orders"));
         var app = Design.All<V1.LANVEDOR_APP>().Single(x => x.APPID.Val == "APP1");
@@ -152,8 +157,10 @@ public class DeployDbTests
     {
         using var _ = new SqlFolder();
         var root = Design.Make(1);
-        Design.Deploy(task, root);
         var app = root.Data.Apps[1];
+        app.Tables.Add(new Table { Name = "ORDER_LOG", DbName = "appdb", Fields = { Design.F("MSG", "NVARCHAR", 200, 1) } });
+        Design.Deploy(task, root);
+        app.Tables[1].Fields[0].KeyOrder = 0;
         var fields = app.Tables[0].Fields;
         fields.Remove(fields.Single(x => x.Name == "CREATED"));
         fields.Single(x => x.Name == "NOTE").DbLen = 200;
@@ -168,6 +175,7 @@ public class DeployDbTests
         Assert.Equal($"order_no NVARCHAR(30), line_id INT, amount DECIMAL(18,2), {created}note NVARCHAR(200), remark NVARCHAR(50)", Design.Columns("appdb", "orders"));
         Assert.Equal(!dropColumns, log.Lines.Contains("W Extra columns: created"));
         Assert.Equal("order_no", Design.Keys("appdb", "orders"));
+        Assert.Equal("", Design.Keys("appdb", "order_log"));
         Assert.EndsWith($"FROM ORDERS{NL}WHERE AMOUNT > 0{NL}", Design.ViewText("appdb", "v_orders"));
         Assert.Single(log.Lines, x => x.Contains("DROP VIEW"));
         Assert.Single(log.Lines, x => x.Contains("view content not changed"));

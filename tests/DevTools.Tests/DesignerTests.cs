@@ -134,7 +134,7 @@ public class DesignFileTests
         var app = new App { AppId = "shop", Name = "", Tables = {
             new Table { Name = "B", Fields = { new Field { Name = "Z", Descr = "" }, new Field { Name = "Y", Descr = "d" } } },
             new Table { Name = "A" } } };
-        app.Views.AddRange(new[] { new lanvedor.dev.core.XmlModels.View { Name = "V2" }, new lanvedor.dev.core.XmlModels.View { Name = "V1" } });
+        app.Views.AddRange(new[] { new lanvedor.dev.core.XmlModels.View { Name = "V2" }, new lanvedor.dev.core.XmlModels.View { Name = "V1", Query = { null, "SELECT 1" } } });
         app.Lists.AddRange(new[] { new ListHead { Name = "L2", Type = "" }, new ListHead { Name = "L1" } });
         app.Perms.AddRange(new[] { new Perm { Name = "P2" }, new Perm { Name = "P1" } });
         app.Counters.AddRange(new[] { new Counter { Name = "C2" }, new Counter { Name = "C1", NmrtType = "" } });
@@ -155,6 +155,7 @@ public class DesignFileTests
             Assert.Null(back.Tables[1].Fields[1].Descr);
             Assert.Equal("d", back.Tables[1].Fields[0].Descr);
             Assert.Equal(new[] { "V1", "V2" }, back.Views.Select(x => x.Name));
+            Assert.Equal(new[] { "SELECT 1" }, back.Views[0].Query);
             Assert.Equal(new[] { "L1", "L2" }, back.Lists.Select(x => x.Name));
             Assert.Equal(new[] { "P1", "P2" }, back.Perms.Select(x => x.Name));
             Assert.Equal(new[] { "C1", "C2" }, back.Counters.Select(x => x.Name));
@@ -164,6 +165,23 @@ public class DesignFileTests
         {
             File.Delete(file);
         }
+    }
+
+    public class Sample
+    {
+        public long Big { get; set; }
+        public double Rate { get; set; }
+        public DayOfWeek Day { get; set; }
+    }
+
+    [Fact]
+    public void SerializeXmlLocal_WritesLongDoubleAndEnumValues()
+    {
+        var xml = CmmHelper.SerializeXmlLocal(new Sample { Big = 5000000000, Rate = 0.5, Day = DayOfWeek.Friday });
+
+        Assert.Contains("<Big>5000000000</Big>", xml);
+        Assert.Contains("<Rate>0.5</Rate>", xml);
+        Assert.Contains("<Day>Friday</Day>", xml);
     }
 }
 

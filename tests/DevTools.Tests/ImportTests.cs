@@ -47,7 +47,12 @@ public class ImportTests
             Lists = { new ListHead { Name = "STATUS", Items = { new ListItem { Code = "Z" } } } },
         });
         using (var frm = new frmImportApp(cur, Design.ConnStr))
+        {
             Assert.Equal(new object[] { "APP1" }, ((ComboBox)frm.Controls.Find("fld_app", true).Single()).Items.Cast<object>());
+            frm.Show();
+            ((Button)frm.Controls.Find("btn_close", true).Single()).PerformClick();
+            Assert.True(frm.IsDisposed);
+        }
 
         var task = new ImportAppTask();
         var imported = task.ImportDesign(Design.ConnStr, "APP1");

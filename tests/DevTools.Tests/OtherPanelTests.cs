@@ -71,6 +71,15 @@ public class OtherPanelTests
     }
 
     [Fact]
+    public void Grid_ProcessColumns_KeepsThePropertyOfAnAddedColumn()
+    {
+        var grid = new MyGrid<Field>(new Panel(), new DataGridView());
+        grid.AddColummn(x => x.Name, "Name", 100);
+        grid.ProcessColumns();
+        Assert.Equal("Name", grid.GridView.Columns[0].DataPropertyName);
+    }
+
+    [Fact]
     public void List_New_TakesGridItems_AndAnEditKeepsThem()
     {
         var app = new App();

@@ -1,6 +1,7 @@
 using lanvedor.dev.core.XmlModels;
 using Galaxy.Core;
 using Galaxy.Orm;
+using Newtonsoft.Json;
 using Table = lanvedor.dev.core.XmlModels.Table;
 using View = lanvedor.dev.core.XmlModels.View;
 
@@ -321,10 +322,10 @@ public class CodeGeneratorTask
 					var items = list.Items.OrderBy(x => x.Ord).ToList();
 					foreach (var item in items)
 					{
-						buffer.AddLine($"///<summary>{item.Code}-{item.Text}</summary>");
+						buffer.AddLine($"///<summary>{item.Code}-{item.Text?.Replace("\r", " ").Replace("\n", " ")}</summary>");
 						// Constant names get a leading underscore so codes that start with a digit
-						// are still valid identifiers; code and text are written without escaping.
-						buffer.AddLine($"public const string _{item.Code} = \"{item.Code}\";");
+						// are still valid identifiers; the values are written as escaped literals.
+						buffer.AddLine($"public const string _{item.Code} = {JsonConvert.ToString(item.Code)};");
 					}
 					using(buffer.Indent("public static CodeTextPack Items()"))
 					{
@@ -332,7 +333,7 @@ public class CodeGeneratorTask
 						buffer.AddLine("var list = new CodeTextPack(" + list.Type.EQ("CO").ToString().ToLower() + ");");
 						foreach(var item in items)
 						{
-							buffer.AddLine($"list.AddItem(\"{item.Code}\", \"{item.Text}\");");
+							buffer.AddLine($"list.AddItem({JsonConvert.ToString(item.Code)}, {JsonConvert.ToString(item.Text)});");
 						}
 						buffer.AddLine("return list;");
 					}

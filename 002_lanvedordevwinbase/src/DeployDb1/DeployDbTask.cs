@@ -93,9 +93,9 @@ namespace lanvedor.dev.winbase.DeployDb1
 
             foreach (var app in newRoot1.Data.Apps)
             {
-                // Tables are grouped by database so each database gets one connection, and its
-                // tables are built before its views, which may select from them.
-                var apptables = app.Tables.Select(x => x.DbName).Distinct().ToList();
+                // Tables and views are grouped by database so each database gets one connection,
+                // and its tables are built before its views, which may select from them.
+                var apptables = app.Tables.Select(x => x.DbName).Concat(app.Views.Select(x => x.DbName)).Distinct().ToList();
                 foreach (var dbname in apptables)
                 {
                     using (var conn = this.GetAppConn(dbname))
@@ -215,9 +215,8 @@ namespace lanvedor.dev.winbase.DeployDb1
                     ls.Add(sqlDatatype);
                 }
 
-                // A model with no key fields yields an empty column list here, and SQL Server
-                // rejects the CREATE TABLE.
-                ls.Add($"CONSTRAINT [{pkName}] PRIMARY KEY CLUSTERED ({pk1} )");
+                // A model with no key fields gets no primary key.
+                if (keys.Any()) ls.Add($"CONSTRAINT [{pkName}] PRIMARY KEY CLUSTERED ({pk1} )");
 
                 var sb = new StringBuilder();
                 sb.AppendLine("CREATE TABLE " + tablename);
@@ -307,7 +306,7 @@ namespace lanvedor.dev.winbase.DeployDb1
                             var sql = "ALTER TABLE " + tablename + " ALTER COLUMN [" + mdCol.Name.XToLower() + "] " + sqlDatatype + " NOT NULL";
                             ExecSQL(conn, sql);
                         }
-                        ExecSQL(conn, "ALTER TABLE " + tablename + " ADD CONSTRAINT " + pkName + " PRIMARY KEY CLUSTERED (" + pk1 + ")");
+                        if (keys.Any()) ExecSQL(conn, "ALTER TABLE " + tablename + " ADD CONSTRAINT " + pkName + " PRIMARY KEY CLUSTERED (" + pk1 + ")");
                     }
                 }
 

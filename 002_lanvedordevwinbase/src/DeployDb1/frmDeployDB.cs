@@ -80,7 +80,7 @@ namespace lanvedor.dev.winbase.DeployDb1
         /// 1. First validate the inputs.
         /// 2. Initialize the Operation Cancellation.
         /// 3. Start the job in the background.
-        /// 4. ctsOper is updated in the background operation and is accessed to stop in the foreground operation.
+        /// 4. ctsOper is created before the job starts and is accessed to stop in the foreground operation.
         /// </summary>
         private void do_oper_start()
         {
@@ -109,6 +109,7 @@ namespace lanvedor.dev.winbase.DeployDb1
 
             btn_deploy.Enabled = false;
             btn_stop.Enabled = true;
+            ctsOper = new CancellationTokenSource();
 
             // The worker reads the checkboxes and the connection text off the UI thread; the
             // buttons are toggled first so a second click cannot start a parallel job.
@@ -119,11 +120,6 @@ namespace lanvedor.dev.winbase.DeployDb1
                     logger.Info("job started...");
 
                     logger.Info("version = " + product.GetVersion());
-
-                    // ctsOper is created inside the worker, so a Stop click before this line finds
-                    // no source and does nothing.
-                    ctsOper = new CancellationTokenSource();
-
 
                     if(fld_deploy_sys.Checked)
                     {

@@ -54,7 +54,7 @@ namespace lanvedor.dev.winbase.DeployDb2
             foreach (App app in root.Data.Apps)
             {
                 logger.Info("Processing APP-" + app.AppId);
-                List<string> dbNames = app.Tables.Select(x => x.DbName).Distinct().ToList();
+                List<string> dbNames = app.Tables.Select(x => x.DbName).Concat(app.Views.Select(x => x.DbName)).Distinct().ToList();
 
                 foreach (string dbname in dbNames)
                 {
@@ -171,9 +171,9 @@ namespace lanvedor.dev.winbase.DeployDb2
                     sbuf1.Add(x1);
                 }
 
-                // The key list comes from KeyOrder > 0, so a model with no key fields produces an
-                // empty PRIMARY KEY () clause.
-                sbuf1.Add($"CONSTRAINT [{pkey_name}] PRIMARY KEY CLUSTERED ({pKeyColsStr})");
+                // The key list comes from KeyOrder > 0; a model with no key fields gets no primary
+                // key.
+                if (pkeys.Any()) sbuf1.Add($"CONSTRAINT [{pkey_name}] PRIMARY KEY CLUSTERED ({pKeyColsStr})");
 
                 StringBuilder sb1 = new StringBuilder();
                 sb1.AppendLine("CREATE TABLE " + tfname);
@@ -261,7 +261,7 @@ namespace lanvedor.dev.winbase.DeployDb2
                     ExecSQL(conn, sql1);
                 }
 
-                ExecSQL(conn, "ALTER TABLE " + tfname + " ADD CONSTRAINT " + pkey_name + " PRIMARY KEY CLUSTERED (" + pKeyColsStr + ")");
+                if (pkeys.Any()) ExecSQL(conn, "ALTER TABLE " + tfname + " ADD CONSTRAINT " + pkey_name + " PRIMARY KEY CLUSTERED (" + pKeyColsStr + ")");
             }
 
             return true;
