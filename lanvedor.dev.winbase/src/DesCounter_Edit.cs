@@ -90,9 +90,9 @@ public partial class DesCounter_Edit : IfrmCtrlContainer
             counter.FullLen = fullLen;
             // Clearing the flag before adding means a later save of the same counter does not add
             // it a second time.
-            if (((IDesObj)counter).IsNewDoc)
+            if (counter.IsNewDoc)
             {
-                ((IDesObj)counter).IsNewDoc = false;
+                counter.IsNewDoc = false;
                 app.Counters.Add(counter);
             }
             _container.CloseMe();

@@ -57,9 +57,9 @@ namespace lanvedor.dev.winbase
 
             // Only indexes flagged as new are added to table.Indexes; an existing index is edited
             // in place.
-            if (((IDesObj)index).IsNewDoc)
+            if (index.IsNewDoc)
             {
-                ((IDesObj)index).IsNewDoc = false;
+                index.IsNewDoc = false;
                 table.Indexes.Add(index);
             }
 

@@ -107,9 +107,9 @@ namespace lanvedor.dev.winbase
             view.Name = name;
             view.DbName = dbName;
             view.Query = this.fld_query.Lines.ToList();
-            if (((IDesObj)view).IsNewDoc)
+            if (view.IsNewDoc)
             {
-                ((IDesObj)view).IsNewDoc = false;
+                view.IsNewDoc = false;
                 app.Views.Add(view);
             }
             this._container.CloseMe();

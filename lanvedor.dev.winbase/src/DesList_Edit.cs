@@ -78,9 +78,9 @@ namespace lanvedor.dev.winbase
             list.Name = name;
             list.Type = this.fld_type.Text.XTrim();
             list.Items = items;
-            if (((IDesObj)list).IsNewDoc)
+            if (list.IsNewDoc)
             {
-                ((IDesObj)list).IsNewDoc = false;
+                list.IsNewDoc = false;
                 app.Lists.Add(list);
             }
             this._container.CloseMe();

@@ -51,9 +51,9 @@ namespace lanvedor.dev.winbase
             }
 
             param.Name = name;
-            if (((IDesObj)param).IsNewDoc)
+            if (param.IsNewDoc)
             {
-                ((IDesObj)param).IsNewDoc = false;
+                param.IsNewDoc = false;
                 app.Params.Add(param);
             }
             this._container.CloseMe();

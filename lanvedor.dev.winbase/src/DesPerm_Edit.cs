@@ -51,9 +51,9 @@ namespace lanvedor.dev.winbase
             }
 
             perm.Name = name;
-            if (((IDesObj)perm).IsNewDoc)
+            if (perm.IsNewDoc)
             {
-                ((IDesObj)perm).IsNewDoc = false;
+                perm.IsNewDoc = false;
                 app.Perms.Add(perm);
             }
             this._container.CloseMe();
