@@ -139,10 +139,10 @@ namespace lanvedor.dev.winbase
                 }
 
                 var permRecs = conn.NewQuery<DSG_PERM>().Where(x => x.APPID.EQ(appid)).DoGetRecs();
-                foreach (var rec1 in permRecs)
+                foreach (var permRec in permRecs)
                 {
                     var item = new Perm();
-                    item.Name = rec1.PERM_ID.Val;
+                    item.Name = permRec.PERM_ID.Val;
                     appblock.Perms.Add(item);
 
                 }

@@ -200,11 +200,11 @@ public class MyGrid<T> {
             return;
         }
 
-        var ttt = typeof(T);
+        var itemType = typeof(T);
 
         // Only properties named in SearchColumns are searched. If none were added, any non-empty
         // search text yields an empty grid.
-        var prps = ttt.GetProperties().Where(x => this.SearchColumns.Contains(x.Name)).ToList();
+        var prps = itemType.GetProperties().Where(x => this.SearchColumns.Contains(x.Name)).ToList();
         var src = new List<T>();
 
         foreach (var item in this.Items) {

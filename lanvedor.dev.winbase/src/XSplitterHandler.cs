@@ -4,14 +4,14 @@ namespace lanvedor.dev.winbase
     internal class XSplitterHandler
     {
         private SplitContainer splitContainer1;
-        private int v;
-        public XSplitterHandler(SplitContainer splitContainer1, int v)
+        private int initialDistance;
+        public XSplitterHandler(SplitContainer splitContainer1, int initialDistance)
         {
             {
                 this.splitContainer1 = splitContainer1;
-                this.v = v;
+                this.initialDistance = initialDistance;
 
-                var splitterDistance = v;
+                var splitterDistance = initialDistance;
                 var splitterIsMoving = false;
 
                 splitContainer1.SplitterDistance = splitterDistance;

@@ -565,8 +565,8 @@ namespace lanvedor.dev.winbase
                 // Detects unsaved edits by loading the definition again from its source and
                 // comparing the serialized XML of that fresh copy with the in-memory one. Any
                 // difference in serialized output, including ordering, counts as a change.
-                var xmhlData = new XmlDataHandler(product, isSystem);
-                var str1 = CmmHelper.SerializeXmlLocal(xmhlData.Root.Data);
+                var xmlData = new XmlDataHandler(product, isSystem);
+                var str1 = CmmHelper.SerializeXmlLocal(xmlData.Root.Data);
                 var str2 = CmmHelper.SerializeXmlLocal(CmmHelper.XmlData.Root.Data);
                 if (str1 != str2)
                 {
@@ -587,8 +587,8 @@ namespace lanvedor.dev.winbase
         {
             // Shows the XML as it is loaded from the source, not the in-memory edits. Tabs are
             // turned into two spaces for display.
-            var xmhlData = new XmlDataHandler(product, isSystem);
-            var data = CmmHelper.DublicateObject(xmhlData.Root.Data);
+            var xmlData = new XmlDataHandler(product, isSystem);
+            var data = CmmHelper.DublicateObject(xmlData.Root.Data);
             var xml = CmmHelper.SerializeXmlLocal(data).Replace("\t", "  ");
             var frm = new frmMessage();
             frm.Init(xml);

@@ -67,8 +67,8 @@ public class CodeGeneratorTask
 	/// </summary>
 	string _get_db_name(string txtApp, string txtObj)
 	{
-		foreach (var aA in root.Data.Apps.Where(x => x.AppId == txtApp).ToList())
-			foreach(var tab in aA.Tables.Where(x => x.Name == txtObj))
+		foreach (var app in root.Data.Apps.Where(x => x.AppId == txtApp).ToList())
+			foreach(var tab in app.Tables.Where(x => x.Name == txtObj))
 				return tab.DbName;
 		return "";
 	}
@@ -78,8 +78,8 @@ public class CodeGeneratorTask
 	/// </summary>
 	Field _get_ref_field(string refApp, string refTab, string refFld)
 	{
-		foreach (var aA in root.Data.Apps.Where(x => x.AppId == refApp).ToList())
-			foreach (var tab in aA.Tables.Where(x => x.Name == refTab).ToList())
+		foreach (var app in root.Data.Apps.Where(x => x.AppId == refApp).ToList())
+			foreach (var tab in app.Tables.Where(x => x.Name == refTab).ToList())
 				foreach (var fld in tab.Fields.Where(x => x.Name == refFld).ToList())
 					return fld;
 		return null;
@@ -100,15 +100,15 @@ public class CodeGeneratorTask
 		}
 		else if (txtType == "T")
 		{
-			var aaa = "";
+			var dbName = "";
 			// lanvedor_ and dsg_ objects live in the main database; other objects take the database of
 			// their own table entry.
 			if(txtObj.XStartsWith("lanvedor_") || txtObj.XStartsWith("dsg_") ) {
-				aaa = "~~maindb~~";
+				dbName = "~~maindb~~";
 			} else {
-				aaa = _get_db_name(txtApp, txtObj);
+				dbName = _get_db_name(txtApp, txtObj);
 			}
-			return $"SELECT TOP 1 {txtRetFld} FROM {aaa}..{txtObj} WHERE {txtCodeFld}='%CODE%' ";
+			return $"SELECT TOP 1 {txtRetFld} FROM {dbName}..{txtObj} WHERE {txtCodeFld}='%CODE%' ";
 		}
 		else if (txtType == "S")
 			return txtSql;

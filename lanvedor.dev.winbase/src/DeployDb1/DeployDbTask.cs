@@ -283,11 +283,11 @@ namespace lanvedor.dev.winbase.DeployDb1
 
                 // check PK exist
                 {
-                    var srcKeys = this.Get_PrimaryKeys(conn, tablename);
+                    var dbKeys = this.Get_PrimaryKeys(conn, tablename);
                     // Keys compare as an ordered "~"-joined list, so a change in key order also
                     // rebuilds the key. The model side is lowercase while database names come back
                     // as stored, and NE decides whether case matters.
-                    if (needToRecreatePK || keys.XJoin("~").NE(srcKeys.XJoin("~")))
+                    if (needToRecreatePK || keys.XJoin("~").NE(dbKeys.XJoin("~")))
                     {
                         // The existing key is found by its actual name because it may not be
                         // pk_<table>, the name of the new key.
@@ -314,8 +314,8 @@ namespace lanvedor.dev.winbase.DeployDb1
 
             }
 
-            var processAnyError = true;
-            return processAnyError;
+            var success = true;
+            return success;
         }
 
         /// <summary>

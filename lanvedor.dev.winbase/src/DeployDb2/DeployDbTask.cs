@@ -140,7 +140,7 @@ namespace lanvedor.dev.winbase.DeployDb2
             List<Field> fields = model.Fields.Where(x => x.WebOnly.IsInitial()).OrderBy(x => x.GetOrdStr()).ToList();
             List<string> pkeys = model.Fields.Where(x => x.KeyOrder > 0).OrderBy(x => x.KeyOrder).Select(x => x.Name.ToLower()).ToList();
             string tfname = model.Name.ToLower();
-            bool includes_num_cols = false;
+            bool needToRecreatePK = false;
             string pkey_name = "pk_" + tfname.ToLower();
             string pKeyColsStr = pkeys.Select(x => "[" + x + "] ASC").XJoin(", ");
 
@@ -152,23 +152,23 @@ namespace lanvedor.dev.winbase.DeployDb2
                 foreach (Field mdCol in fields)
                 {
                     string colname = mdCol.Name.ToLower();
-                    string x1 = "";
+                    string colDef = "";
 
                     // Identity columns are always NOT NULL. An identity key column takes this
                     // branch, which gives the same nullability as the key branch.
                     if (mdCol.AutoNumber.IsNotInitial())
                     {
-                        x1 = "[" + colname + "] " + GetSqlDataType(mdCol) + " NOT NULL IDENTITY (1, 1)";
+                        colDef = "[" + colname + "] " + GetSqlDataType(mdCol) + " NOT NULL IDENTITY (1, 1)";
                     }
                     else if (mdCol.KeyOrder.IsNotInitial())
                     {
-                        x1 = "[" + colname + "] " + GetSqlDataType(mdCol) + " NOT NULL";
+                        colDef = "[" + colname + "] " + GetSqlDataType(mdCol) + " NOT NULL";
                     }
                     else
                     {
-                        x1 = "[" + colname + "] " + GetSqlDataType(mdCol) + " NULL";
+                        colDef = "[" + colname + "] " + GetSqlDataType(mdCol) + " NULL";
                     }
-                    sbuf1.Add(x1);
+                    sbuf1.Add(colDef);
                 }
 
                 // The key list comes from KeyOrder > 0; a model with no key fields gets no primary
@@ -211,7 +211,7 @@ namespace lanvedor.dev.winbase.DeployDb2
                 {
                     // Key columns are not altered here; the flag defers them to the primary key
                     // rebuild below, which drops the constraint first.
-                    if (mdCol.KeyOrder > 0) includes_num_cols = true;
+                    if (mdCol.KeyOrder > 0) needToRecreatePK = true;
                     else ExecSQL(conn, "ALTER TABLE " + tfname + " ALTER COLUMN [" + mdCol.Name.XToLower() + "] " + sqlType);
                 }
             }
@@ -245,7 +245,7 @@ namespace lanvedor.dev.winbase.DeployDb2
             // with sp_pkeys output joined by "~". A type change on any key column also forces the
             // rebuild, because a column inside a primary key cannot be altered while the
             // constraint exists.
-            if (includes_num_cols || pkeys.XJoin("~").NE(dbPKeys.XJoin("~")))
+            if (needToRecreatePK || pkeys.XJoin("~").NE(dbPKeys.XJoin("~")))
             {
                 // The existing constraint is dropped by its real name, which may differ from the
                 // pk_ name created here.
@@ -291,11 +291,11 @@ namespace lanvedor.dev.winbase.DeployDb2
                     return true;
                 }
 
-                string oldxml = conn.ExecText("select VIEW_DEFINITION from INFORMATION_SCHEMA.VIEWS where TABLE_NAME='" + SqlLit(model.Name.ToLower()) + "'", "");
+                string oldDefinition = conn.ExecText("select VIEW_DEFINITION from INFORMATION_SCHEMA.VIEWS where TABLE_NAME='" + SqlLit(model.Name.ToLower()) + "'", "");
                 // The comparison is against the full CREATE VIEW text as built above, so any
                 // whitespace or line-ending difference from the stored definition counts as a
                 // change and recreates the view.
-                bool isChanged = sql != oldxml;
+                bool isChanged = sql != oldDefinition;
                 if (isChanged)
                 {
                     ExecSQL(conn, "DROP VIEW " + model.Name.ToLower());
