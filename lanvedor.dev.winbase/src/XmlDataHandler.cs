@@ -46,9 +46,9 @@ namespace lanvedor.dev.winbase
     public List<lanvedor.dev.core.XmlModels.Table> GetModels(string appName)
     {
       var _models = new List<lanvedor.dev.core.XmlModels.Table>();
-      foreach (var apps in Root.Data.Apps.Where(x => x.AppId == appName).ToList()) {
-        foreach (var tables in apps.Tables) {
-          _models.Add(tables);
+      foreach (var app in Root.Data.Apps.Where(x => x.AppId == appName).ToList()) {
+        foreach (var table in app.Tables) {
+          _models.Add(table);
         }
       }
       return _models;
@@ -57,9 +57,9 @@ namespace lanvedor.dev.winbase
     public List<lanvedor.dev.core.XmlModels.ListHead> GetLists(string appName)
     {
       var _lists = new List<lanvedor.dev.core.XmlModels.ListHead>();
-      foreach (var apps in Root.Data.Apps.Where(x => x.AppId == appName).ToList()) {
-        foreach (var lists in apps.Lists) {
-          _lists.Add(lists);
+      foreach (var app in Root.Data.Apps.Where(x => x.AppId == appName).ToList()) {
+        foreach (var list in app.Lists) {
+          _lists.Add(list);
         }
       }
       return _lists;
@@ -69,10 +69,10 @@ namespace lanvedor.dev.winbase
     public List<lanvedor.dev.core.XmlModels.Field> GetAllFields(string appName, string modelName)
     {
       var _fields = new List<lanvedor.dev.core.XmlModels.Field>();
-      foreach (var apps in Root.Data.Apps.Where(x => x.AppId == appName).ToList()) {
-        foreach (var tables in apps.Tables.Where(x => x.Name == modelName).ToList()) {
-          foreach (var fields in tables.Fields) {
-            _fields.Add(fields);
+      foreach (var app in Root.Data.Apps.Where(x => x.AppId == appName).ToList()) {
+        foreach (var table in app.Tables.Where(x => x.Name == modelName).ToList()) {
+          foreach (var field in table.Fields) {
+            _fields.Add(field);
           }
         }
       }
@@ -81,8 +81,7 @@ namespace lanvedor.dev.winbase
 
     public lanvedor.dev.core.XmlModels.App FindParent(lanvedor.dev.core.XmlModels.Table xitem)
     {
-      var root = Root;
-      foreach (var app in root.Data.Apps) {
+      foreach (var app in Root.Data.Apps) {
         foreach (var x in app.Tables) {
           // Items are matched by reference, so only objects taken from this Root are found; after
           // ReLoadData older references return null.
@@ -95,8 +94,7 @@ namespace lanvedor.dev.winbase
 
     public lanvedor.dev.core.XmlModels.App FindParent(lanvedor.dev.core.XmlModels.View xitem)
     {
-      var root = Root;
-      foreach (var app in root.Data.Apps) {
+      foreach (var app in Root.Data.Apps) {
         foreach (var x in app.Views) {
           if (xitem == x)
             return app;
@@ -107,8 +105,7 @@ namespace lanvedor.dev.winbase
 
     public lanvedor.dev.core.XmlModels.App FindParent(lanvedor.dev.core.XmlModels.ListHead xitem)
     {
-      var root = Root;
-      foreach (var app in root.Data.Apps) {
+      foreach (var app in Root.Data.Apps) {
         foreach (var x in app.Lists) {
           if (xitem == x)
             return app;
@@ -119,8 +116,7 @@ namespace lanvedor.dev.winbase
 
     public lanvedor.dev.core.XmlModels.App FindParent(lanvedor.dev.core.XmlModels.Perm xitem)
     {
-      var root = Root;
-      foreach (var app in root.Data.Apps) {
+      foreach (var app in Root.Data.Apps) {
         foreach (var x in app.Perms) {
           if (xitem == x)
             return app;
@@ -131,8 +127,7 @@ namespace lanvedor.dev.winbase
 
     public lanvedor.dev.core.XmlModels.App FindParent(lanvedor.dev.core.XmlModels.Counter xitem)
     {
-      var root = Root;
-      foreach (var app in root.Data.Apps) {
+      foreach (var app in Root.Data.Apps) {
         foreach (var x in app.Counters) {
           if (xitem == x)
             return app;
@@ -143,8 +138,7 @@ namespace lanvedor.dev.winbase
 
     public lanvedor.dev.core.XmlModels.App FindParent(lanvedor.dev.core.XmlModels.Param xitem)
     {
-      var root = Root;
-      foreach (var app in root.Data.Apps) {
+      foreach (var app in Root.Data.Apps) {
         foreach (var x in app.Params) {
           if (xitem == x)
             return app;
