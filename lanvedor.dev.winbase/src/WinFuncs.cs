@@ -172,7 +172,7 @@ namespace lanvedor.dev.winbase
 
     private static void _Checkbox_KeyDown(object sender, KeyEventArgs e)
     {
-      if (e.KeyValue == 32) {
+      if (e.KeyValue == (int)Keys.Space) {
         var ctrl = (TextBox)sender;
         ctrl.Text = ctrl.Text == "X" ? "" : "X";
       }
