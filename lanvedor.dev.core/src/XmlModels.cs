@@ -7,7 +7,7 @@ namespace lanvedor.dev.core
     /// Classes for the versioned XML design file, handled with XmlSerializer. Every list starts out
     /// empty, so files with missing elements load as empty collections and not as null.
     /// </summary>
-namespace XmlModels
+    namespace XmlModels
     {
         public class IDesObj
         {
